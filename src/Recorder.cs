@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using Microsoft.Expression.Encoder;
 using Microsoft.Expression.Encoder.Live;
 using Microsoft.Expression.Encoder.Devices;
-using Microsoft.Expression.Encoder.ScreenCapture;
 using System.IO;
 
 namespace Recorder
