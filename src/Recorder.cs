@@ -338,10 +338,7 @@ namespace Recorder
                     FileArchivePublishFormat pubFormat = new FileArchivePublishFormat();
                     if (SetUp())
                     {
-                        // File name uses a 12-hour clock with no AM/PM marker, so 09:15:30 and
-                        // 21:15:30 on the same day both give video_20240101_091530.wmv and the
-                        // later recording targets the same name.
-                        pubFormat.OutputFileName = path + "\\" + (string.Format("video_{0:yyyyMMdd_hhmmss}.wmv", DateTime.Now)); //name of recorded video 
+                        pubFormat.OutputFileName = path + "\\" + (string.Format("video_{0:yyyyMMdd_HHmmss}.wmv", DateTime.Now)); //name of recorded video 
                         file = pubFormat.OutputFileName;
                         job.PublishFormats.Add(pubFormat);
                         job.StartEncoding();
@@ -482,7 +479,7 @@ namespace Recorder
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             StopJob(false);  //Stop Job before Exiting
-            Application.Exit();
+            this.Close();
         }
 
         private void videoDeviceToolStripMenuItem_Click(object sender, EventArgs e)  //Calls Setting for Video Device
@@ -660,9 +657,12 @@ namespace Recorder
         {
             try
             {
-                // Only the file is emptied; items already in the Recent Files menu stay until the
-                // next start, and this session's queue is still appended on close.
                 System.IO.File.WriteAllText("recent.ini", string.Empty);   //Clears the recent.ini file
+                while (recent.DropDownItems.Count > 1)  // Clear Recent is the first item and stays
+                {
+                    recent.DropDownItems.RemoveAt(1);
+                }
+                recentFiles.Clear();  // so this session's recordings are not appended on close
             }
             catch (Exception clearRecentFilesError)
             {
