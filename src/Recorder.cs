@@ -170,15 +170,24 @@ namespace Recorder
                     {
                         return false;
                     }
+                    // The previous job and its source are released before a new job is built.
+                    if (deviceSource != null)
+                    {
+                        deviceSource.Dispose();
+                    }
+                    if (job != null)
+                    {
+                        job.Dispose();
+                    }
                     this.job = new LiveJob();
-                    // A device source is only created when both devices were found; with video but
-                    // no audio the next branch calls into the source left from an earlier job.
+                    // With video but no audio the source is built from the video device alone.
                     if (video != null && audio != null)
                     {
                         deviceSource = this.job.AddDeviceSource(video,audio);    
                     }
                     else
                     {
+                        deviceSource = this.job.AddDeviceSource(video, null);
                         deviceSource.PickBestVideoFormat(new Size(640, 480), 15);
                         
                     }
@@ -304,6 +313,7 @@ namespace Recorder
                     }
                     else
                     {
+                        deviceSource = job.AddDeviceSource(video, null);
                         deviceSource.PickBestVideoFormat(new Size(640, 480), 15);
                     }
                 }
@@ -353,6 +363,7 @@ namespace Recorder
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -486,8 +497,8 @@ namespace Recorder
         {
             if (VideoSetting())
             {
-                // A true result only means no dialog threw, and clicking Start while a recording
-                // is running stops it rather than starting a new one.
+                // A running recording is finished and queued first, so the click starts a new one.
+                StopJob(stop);
                 StartRecording.PerformClick();// Start Recording automatically After alteration in Video Setting
             }
         }
@@ -568,6 +579,7 @@ namespace Recorder
         {
             if (AudioSetting())
             {
+                StopJob(stop);  // Finishes and queues a running recording, as for the video settings
                 StartRecording.PerformClick();// Start Recording automatically After alteration in Audio Setting
             }
         }

@@ -92,7 +92,7 @@ namespace Microsoft.Expression.Encoder.Live
         public string OutputFileName { get; set; }
     }
 
-    public class LiveDeviceSource
+    public class LiveDeviceSource : IDisposable
     {
         internal EncoderDevice Video;
         internal EncoderDevice Audio;
@@ -113,7 +113,7 @@ namespace Microsoft.Expression.Encoder.Live
         {
             if (dialog >= ConfigurationDialog.AudioCaptureDialog)
             {
-                return true;
+                return Audio != null;
             }
             return (dialog <= ConfigurationDialog.VfwDisplayDialog) == Video.Name.EndsWith("(VFW)", StringComparison.OrdinalIgnoreCase);
         }
@@ -123,9 +123,14 @@ namespace Microsoft.Expression.Encoder.Live
             EncoderDevice device = dialog >= ConfigurationDialog.AudioCaptureDialog ? Audio : Video;
             MessageBox.Show((IWin32Window)parent.Wrapper, device.Name + ": " + dialog, "Device Settings");
         }
+
+        public void Dispose()
+        {
+            PreviewWindow = null;
+        }
     }
 
-    public class LiveJob
+    public class LiveJob : IDisposable
     {
         private LiveDeviceSource source;
         private List<Process> encoders = new List<Process>();
@@ -152,15 +157,18 @@ namespace Microsoft.Expression.Encoder.Live
             source = deviceSource;
         }
 
-        // One ffmpeg a file, recording in real time from the active source until StopEncoding.
+        // One ffmpeg a file, recording in real time from the active source until StopEncoding. The
+        // file is made first, so a folder that can't be written to throws here, as the encoder does.
         public void StartEncoding()
         {
             Size size = OutputFormat.VideoProfile.Size;
+            string tone = source.Audio == null ? "" : "-re -f lavfi -i sine=frequency=" + source.Audio.Frequency + " -c:a wmav2";
             foreach (FileArchivePublishFormat format in PublishFormats)
             {
+                File.Create(Path.GetFullPath(format.OutputFileName)).Close();
                 ProcessStartInfo info = new ProcessStartInfo("ffmpeg", string.Format(
-                    "-v error -re -f lavfi -i testsrc=size={0}x{1}:rate=15 -re -f lavfi -i sine=frequency={2} -c:v wmv2 -c:a wmav2 -y \"{3}\"",
-                    size.Width, size.Height, source.Audio.Frequency, Path.GetFullPath(format.OutputFileName)));
+                    "-v error -re -f lavfi -i testsrc=size={0}x{1}:rate=15 {2} -c:v wmv2 -y \"{3}\"",
+                    size.Width, size.Height, tone, Path.GetFullPath(format.OutputFileName)));
                 info.UseShellExecute = false;
                 info.RedirectStandardInput = true;
                 encoders.Add(Process.Start(info));
@@ -176,6 +184,11 @@ namespace Microsoft.Expression.Encoder.Live
                 encoder.WaitForExit();
             }
             encoders.Clear();
+        }
+
+        public void Dispose()
+        {
+            StopEncoding();
         }
     }
 }

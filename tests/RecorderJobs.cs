@@ -178,6 +178,18 @@ namespace RecorderTests
         }
 
         [Fact]
+        public void A_chosen_microphone_that_is_no_longer_found_leaves_a_recording_of_the_video_alone()
+        {
+            Recorder.Recorder recorder = Start();
+            Item(recorder, "Stand-in Microphone").Name = "Unplugged Microphone";
+
+            string streams = Probe(Record(recorder));
+
+            Assert.Contains("wmv2,640,480", streams);
+            Assert.DoesNotContain("wmav2", streams);
+        }
+
+        [Fact]
         public void Device_settings_show_the_dialogs_of_the_source_then_recording_starts()
         {
             Recorder.Recorder recorder = Start();
@@ -201,7 +213,6 @@ namespace RecorderTests
         public void Save_path_moves_the_next_recording_and_the_next_start()
         {
             string other = Path.Combine(dir, "other");
-            Directory.CreateDirectory(other);
             Recorder.Recorder recorder = Start();
 
             Item(recorder, "pathToolStripMenuItem").PerformClick();
@@ -211,6 +222,11 @@ namespace RecorderTests
             ((Button)form2.Controls["OK"]).PerformClick();
 
             Assert.Equal(other, File.ReadAllLines("system.ini")[0]);
+            // Until the folder is made, starting to record shows an error and records nothing.
+            Form[] errors = Answer(() => Item(recorder, "StartRecording").PerformClick(), f => f.Close());
+            Assert.Equal("Error", errors.Single().Text);
+            Assert.False(Item(recorder, "StopRecording").Enabled);
+            Directory.CreateDirectory(other);
             Record(recorder);
             Assert.Single(Directory.GetFiles(other, "*.wmv"));
             recorder.Close();
@@ -225,10 +241,15 @@ namespace RecorderTests
             File.WriteAllText(clip, "");
             Recorder.Recorder recorder = Start();
 
+            // Mono's dialog opens in the folder it was last left in, which an earlier run deleted, so
+            // the folder is chosen before the file.
             Answer(() => Item(recorder, "Open").PerformClick(), dialog =>
             {
-                dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = clip;
-                dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                foreach (string name in new[] { dir, clip })
+                {
+                    dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = name;
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                }
             });
 
             Assert.Equal(clip, Player(recorder).URL);
