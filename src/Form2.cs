@@ -36,7 +36,7 @@ namespace Recorder
         {
             Recorder.path = textBoxPath.Text;
             // Relative file name, so system.ini is written to the current working directory where
-            // Form1_Load reads its first line.
+            // Recorder_Load reads its first line.
             File.WriteAllText("system.ini", textBoxPath.Text + Environment.NewLine);
             this.Close();
         }

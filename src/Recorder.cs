@@ -219,7 +219,7 @@ namespace Recorder
         /// first video and first audio device found, and builds an initial job so the settings
         /// dialogs have a source before any recording.
         /// </summary>
-        private void Form1_Load(object sender, EventArgs e)//Function Invoked when the form is loaded
+        private void Recorder_Load(object sender, EventArgs e)//Function Invoked when the form is loaded
         {
             VideoDevices.DropDownItems.Clear(); //Clear Videos Dropdown
             AudioDevices.DropDownItems.Clear(); //Clear Audio Dropdown
@@ -616,7 +616,7 @@ namespace Recorder
         /// The job is stopped before the recent queue is written. The queue is appended rather than
         /// overwritten, so entries already in recent.ini are kept.
         /// </summary>
-        private void Form1_FormClosed(object sender, FormClosedEventArgs e)  //Invoked On Form Closed 
+        private void Recorder_FormClosed(object sender, FormClosedEventArgs e)  //Invoked On Form Closed 
         {
             StopJob(false);   // Stop Any Jobs Before Closing
             try
@@ -943,8 +943,8 @@ namespace Recorder
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "Recorder";
             this.Text = "Simple Recorder";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Recorder_FormClosed);
+            this.Load += new System.EventHandler(this.Recorder_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Recorder_KeyDown);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
