@@ -512,7 +512,7 @@ namespace Recorder
             try
             {
 
-                if (devices[0].Name.ToString().EndsWith("(VFW)", StringComparison.OrdinalIgnoreCase))  //Check for VFW type Device
+                if (devices[0].Name.EndsWith("(VFW)", StringComparison.OrdinalIgnoreCase))  //Check for VFW type Device
                 {
 
                     // Video format dialog
